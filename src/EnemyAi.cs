@@ -1065,7 +1065,7 @@ public class EnemyAi : MonoBehaviour
 
     /// <summary>
     /// Restores the pose captured in StartGetObjects and returns to Casual; requires a Rigidbody
-    /// and a DamageManager on the same object.
+    /// and a DamageHandler on the same object.
     /// </summary>
     public void FncResetEnemy()
     {
@@ -1075,7 +1075,7 @@ public class EnemyAi : MonoBehaviour
         mRigidbody.angularVelocity = new Vector3(0, 0, 0);
 
         FncPlayerOutOfSight();
-        GetComponent<DamageManager>().FncResetHealth();
+        GetComponent<DamageHandler>().FncRevive();
     }
 
     /// <summary>

@@ -26,6 +26,7 @@ public class PoolingManager : GenericSingleton<PoolingManager>
     {
         // Only the first entry's list is created here. Other entries use their serialized lists.
         ObjectsPool[0].PooledObjects = new List<GameObject>();
+        enemyBullets = ObjectsPool[0].PooledObjects;
 
         PoolObjects();
     }

@@ -275,7 +275,7 @@ public class ScManager : GenericSingleton<ScManager>
             enemiesRemaining = totalEnemyCount = tSelectedEnemyHolder.childCount;
             for (int i = 0; i < enemiesRemaining; i++)
             {
-                tSelectedEnemyHolder.GetChild(i).GetComponent<DamageManager>().FncResetHealth();
+                tSelectedEnemyHolder.GetChild(i).GetComponent<DamageHandler>().FncRevive();
                 tSelectedEnemyHolder.GetChild(i).gameObject.SetActive(true);
             }
 
@@ -324,7 +324,7 @@ public class ScManager : GenericSingleton<ScManager>
         enemiesRemaining = totalEnemyCount = tSelectedEnemyHolder.childCount;
         for (int i = 0; i < enemiesRemaining; i++)
         {
-            tSelectedEnemyHolder.GetChild(i).GetComponent<DamageManager>().FncResetHealth();
+            tSelectedEnemyHolder.GetChild(i).GetComponent<DamageHandler>().FncRevive();
             tSelectedEnemyHolder.GetChild(i).gameObject.SetActive(true);
             tSelectedEnemyHolder.GetChild(i).gameObject.GetComponent<EnemyAi>().FncResetEnemy();
         }
