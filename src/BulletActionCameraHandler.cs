@@ -19,6 +19,7 @@ public class BulletActionCameraHandler : MonoBehaviour
     float timerFinalTimeScale;
 
     bool isLastEnemy;
+    float startFixedDeltaTime;
 
     SmoothFollowCSharp smoothFollowCSharpScript;
 
@@ -41,6 +42,7 @@ public class BulletActionCameraHandler : MonoBehaviour
     /// </summary>
     void OnEnable()
     {
+        startFixedDeltaTime = Time.fixedDeltaTime;
         Time.timeScale = StartTimeScale;
         Time.fixedDeltaTime *= Time.timeScale;
     }
@@ -48,7 +50,7 @@ public class BulletActionCameraHandler : MonoBehaviour
     void OnDisable()
     {
         Time.timeScale = 1f;
-        Time.fixedDeltaTime *= Time.timeScale;
+        Time.fixedDeltaTime = startFixedDeltaTime;
     }
 
     void zUpdate()

@@ -88,11 +88,19 @@ public class BulletHandler : MonoBehaviour
             }
 
             bulletActionCameraHandlerScript.FncTargetBullet(mTransform);
+            GenericSingleton<UiManager>.Instance.FncActionCameraActive(true);
         }
     }
 
     void OnDisable()
     {
+        if (CompareTag("BulletPlayer"))
+        {
+            mainCamera.GetComponent<Camera>().enabled = true;
+            fpsCamera.GetComponent<Camera>().enabled = true;
+            bulletActionCamera.gameObject.SetActive(false);
+            GenericSingleton<UiManager>.Instance.FncActionCameraActive(false);
+        }
     }
 
     void Update()

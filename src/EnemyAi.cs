@@ -98,8 +98,8 @@ public class EnemyAi : MonoBehaviour
     private int ignoreLayers;
 
     /// <summary>
-    /// Re-runs Start on every enable, so a pooled or re-enabled enemy re-reads its components and
-    /// takes its current position and rotation as the new reset point.
+    /// Re-runs Start on every enable, so a pooled or re-enabled enemy re-reads its components. The
+    /// reset point is the position and rotation it had the first time.
     /// </summary>
     private void OnEnable()
     {
@@ -145,6 +145,8 @@ public class EnemyAi : MonoBehaviour
         if (mTransform == null)
         {
             mTransform = transform;
+            startPos = mTransform.position;
+            startRot = mTransform.rotation;
         }
 
         if (mRigidbody == null && GetComponent<Rigidbody>())
@@ -171,9 +173,6 @@ public class EnemyAi : MonoBehaviour
         {
             mAudioSource = GetComponent<AudioSource>();
         }
-
-        startPos = mTransform.position;
-        startRot = mTransform.rotation;
 
         if (EyeSight == null)
         {

@@ -154,8 +154,8 @@ public class ImgRainEffect : MonoBehaviour
 		isRainEnding = false;
 		timerNotRaining = Random.Range(RainStopTimeRange.x, RainStopTimeRange.y);
 		rImgRain.color = InitialColor;
-		// A zero-size uvRect leaves nothing of the texture to sample until the rain starts again.
-		rImgRain.uvRect = new Rect(new Vector2(0, 0), new Vector2(0, 0));
+		// The scroll offset goes back to zero; the texture keeps its size.
+		rImgRain.uvRect = new Rect(new Vector2(0, 0), new Vector2(rImgRain.uvRect.width, rImgRain.uvRect.height));
 		rImgRain.enabled = false;
 	}
 

@@ -184,6 +184,7 @@ public class ScManager : GenericSingleton<ScManager>
         // Only Player is null-checked.
         IntroCamera.SetActive(false);
         PlayerDeadCamera.SetActive(false);
+        DisableBulletActionCamera();
         for (int i = 0; i < Levels.childCount; i++)
         {
             Levels.GetChild(i).gameObject.SetActive(false);
@@ -213,6 +214,7 @@ public class ScManager : GenericSingleton<ScManager>
     public void FncEnemyKilled(int numberOfEnemiesKilled)
     {
         enemiesRemaining -= numberOfEnemiesKilled;
+        UiManager.Instance.FncEnemyKilled();
         if (enemiesRemaining <= 0)
         {
             // Clearing IsLevelStarted at once stops play, while the mission-complete screen waits

@@ -295,6 +295,11 @@ public class UiManager : GenericSingleton<UiManager>
             txtAdStatus = GameObject.Find("Txt_AdStatus").GetComponent<Text>();
         }
 
+        if (GameObject.Find("Scrollbar Horizontal"))
+        {
+            scrollbarHorizontal = GameObject.Find("Scrollbar Horizontal").GetComponent<Scrollbar>();
+        }
+
         if (GameObject.FindGameObjectWithTag("GameBgMusic"))
         {
             gameAudioSource = GameObject.FindGameObjectWithTag("GameBgMusic").GetComponent<AudioSource>();
@@ -408,7 +413,7 @@ public class UiManager : GenericSingleton<UiManager>
             PlayerPrefs.SetFloat("SdrMusicVal", sdrSettingsMusic.value);
             PlayerPrefs.SetFloat("SdrVignetteVal", sdrSettingsVignette.value);
             PlayerPrefs.SetFloat("SdrColorSatVal", sdrSettingsColorSat.value);
-            tglRain.isOn = true;
+            tglRain.isOn = false;
             PlayerPrefs.SetInt("TglRain", 0);
         }
     }

@@ -206,6 +206,9 @@ public class ComponentTests : EngineTest
 
         cam.SetActive(false);
         Assert.Equal(1f, Time.timeScale);
+        cam.SetActive(true);
+        cam.SetActive(false);
+        Assert.Equal(0.02f, Time.fixedDeltaTime);
     }
 
     [Fact]
