@@ -191,6 +191,19 @@ namespace UnityEngine
             return default(T);
         }
 
+        public T[] GetComponents<T>()
+        {
+            List<T> found = new List<T>();
+            foreach (Component c in Components)
+            {
+                if (c is T)
+                {
+                    found.Add((T)(object)c);
+                }
+            }
+            return found.ToArray();
+        }
+
         public T GetComponentInChildren<T>()
         {
             return GetComponentInChildren<T>(false);
@@ -322,9 +335,11 @@ namespace UnityEngine
 
         public bool CompareTag(string t) { return Owner.CompareTag(t); }
         public T GetComponent<T>() { return Owner.GetComponent<T>(); }
+        public T[] GetComponents<T>() { return Owner.GetComponents<T>(); }
         public T GetComponentInChildren<T>() { return Owner.GetComponentInChildren<T>(); }
         public T GetComponentInChildren<T>(bool includeInactive) { return Owner.GetComponentInChildren<T>(includeInactive); }
         public T[] GetComponentsInChildren<T>() { return Owner.GetComponentsInChildren<T>(); }
+        public T[] GetComponentsInChildren<T>(bool includeInactive) { return Owner.GetComponentsInChildren<T>(includeInactive); }
         public T GetComponentInParent<T>() { return Owner.GetComponentInParent<T>(); }
     }
 

@@ -18,6 +18,15 @@ namespace UnityEngine.SceneManagement
 
         public string name { get { return sceneName; } }
         public int buildIndex { get { return index; } }
+
+        /// <summary>
+        /// The root objects in hierarchy order, inactive ones and those kept by DontDestroyOnLoad
+        /// included.
+        /// </summary>
+        public GameObject[] GetRootGameObjects()
+        {
+            return Engine.Objects.FindAll(go => go.transform.parent == null).ToArray();
+        }
     }
 
     public enum LoadSceneMode
