@@ -1,0 +1,118 @@
+using System.IO;
+using Host;
+using Xunit;
+
+/// <summary>
+/// The combat loop (J9 to J12 of JOBS.md), the retry and the physics step, played through the host.
+/// </summary>
+public class CombatTests : HostTest
+{
+    [Fact]
+    public void J9_AShotFliesInSlowMotionHitsAndKillsThenTheViewComesBack()
+    {
+        StartLevel(1, 1);
+        Do("click Btn_Fire");
+        string flight = Game.Run("show");
+        Assert.Contains("timeScale 0.4,", flight);
+        Assert.Contains("BulletActionCamera pos=", flight);
+        Assert.Contains("camera=off", Shows("MainCamera"));
+        Assert.Contains("canvas=off", Shows("Canvas_GamePlay"));
+        Assert.Contains("BulletPlayer(Clone) pos=(0, 1.6, ", flight);
+        Assert.Contains("state=Alert", Shows("Enemy (1)"));
+
+        Do("wait 0.3");
+        Assert.Contains("health=50 ", Shows("Enemy (1)"));
+        Assert.Contains("timeScale 1,", Scene());
+        Assert.Contains("camera=on", Shows("MainCamera"));
+        Assert.Contains("camera=on", Shows("FpsCamera"));
+        Assert.Contains("inactive", Shows("BulletActionCamera"));
+        Assert.Contains("canvas=on", Shows("Canvas_GamePlay"));
+
+        Do("click Btn_Fire", "wait 0.3");
+        Assert.Contains("inactive", Shows("Enemy (1)"));
+        Assert.Contains("Ragdoll_Enemy(Clone) pos=(0, -2, 30)", Game.Run("show"));
+        Assert.Contains("text=\"0/1\"", Shows("Txt_CurEnemies"));
+        Assert.Contains("timeScale 1,", Scene());
+        Assert.Contains("canvas=on", Shows("Canvas_GamePlay"));
+    }
+
+    [Fact]
+    public void J9_ShotsLeaveThePhysicsStepAsItWas()
+    {
+        StartLevel(1, 1);
+        Do("click Btn_Fire", "wait 0.3");
+        Assert.Contains("timeScale 1, fixedDeltaTime 0.02\n", Scene() + "\n");
+        Do("click Btn_Fire", "wait 0.3");
+        Assert.Contains("timeScale 1, fixedDeltaTime 0.02\n", Scene() + "\n");
+    }
+
+    [Fact]
+    public void J10_ThreeSecondsAfterTheLastKillTheMissionPassesAndIsSaved()
+    {
+        StartLevel(1, 1);
+        Do("click Btn_Fire", "wait 1", "click Btn_Fire", "wait 2.5");
+        Assert.Contains("inactive", Shows("Pnl_Mission"));
+        Do("wait 0.6");
+        Assert.DoesNotContain("inactive", Shows("Pnl_MissionPass"));
+        Assert.Contains("text=\"200\"", Shows("Txt_MoneyInBank"));
+
+        string saved = File.ReadAllText(prefsPath);
+        Assert.Contains("MoneyInBank\tint\t200", saved);
+        Assert.Contains("S3_JungleBase 2LevelId0\tint\t1", saved);
+        Assert.Contains("S3_JungleBase 2TotalLevelsUnlocked\tint\t1", saved);
+    }
+
+    [Fact]
+    public void J11_AnEnemyThatSeesThePlayerTurnsAlertAndShoots()
+    {
+        Restart("S3_JungleBase 2TotalLevelsUnlocked=1");
+        StartLevel(1, 2);
+        string level = Game.Run("show Level (2)");
+        Assert.Contains("Enemy (1) pos=(200, 0, 30) rot=(0, 180, 0) audio=on volume=1 played=EnemyShotSound health=100 type=Stationary state=Alert", level);
+        Assert.Contains("sprite=MarkerAlert", level);
+        Assert.Contains("MuzzleFlash", level);
+        Assert.Contains("played=PlayerHurtSound", Shows("Player"));
+    }
+
+    [Fact]
+    public void J12_EnemyBulletsHurtThePlayerUntilDeathThenTheMissionFails()
+    {
+        Restart("S3_JungleBase 2TotalLevelsUnlocked=1");
+        StartLevel(1, 2);
+        Assert.DoesNotContain("fill=1 ", Shows("Img_FgPlayerHealth"));
+        Assert.Contains("Img_PlayerHurt (1) fill=1 alpha=", Game.Run("show PlayerHurtEffectsHolder"));
+
+        WaitUntil(() => Shows("Player").Contains("inactive"));
+        Assert.Contains("Ragdoll_Player(Clone) pos=(200, -2, 0)", Game.Run("show"));
+        Assert.Contains("inactive", Shows("Pnl_GamePlay"));
+        string camera = Shows("PlayerDeadCamera");
+        Do("wait 0.5");
+        Assert.DoesNotContain("inactive", Shows("PlayerDeadCamera"));
+        Assert.NotEqual(camera, Shows("PlayerDeadCamera"));
+
+        Do("wait 2");
+        Assert.Contains("inactive", Shows("Pnl_Mission"));
+        Do("wait 0.7");
+        Assert.DoesNotContain("inactive", Shows("Pnl_MissionFail"));
+    }
+
+    [Fact]
+    public void J15_ReplayBringsTheEnemiesBackAliveAtTheirSpots()
+    {
+        Restart("S3_JungleBase 2TotalLevelsUnlocked=2");
+        StartLevel(1, 3);
+        Do("wait 2");
+        Assert.DoesNotContain("pos=(420, 0, 60)", Shows("Enemy (2)"));
+
+        // O, the debug key, kills every object with a DamageHandler, the walking enemy among them.
+        Do("key O", "wait 3.5");
+        Assert.Contains("inactive", Shows("Enemy (2)"));
+        Do("click Btn_Replay");
+        WaitUntil(() => !Shows("Enemy (2)").Contains("inactive"));
+        string level = Game.Run("show Level (3)");
+        Assert.Contains("Enemy (1) pos=(400, 0, 30) rot=(0, 180, 0) ", level);
+        Assert.Contains("Enemy (2) pos=(420, 0, 60) ", level);
+        Assert.DoesNotContain("health=0", level);
+        Assert.Contains("text=\"2/2\"", Shows("Txt_CurEnemies"));
+    }
+}
