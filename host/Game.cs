@@ -119,9 +119,10 @@ namespace Host
             Wait(SettleTime);
         }
 
-        public static void Wait(float seconds)
+        static void Wait(float seconds)
         {
-            for (int i = 0; i < Mathf.Clamp((int)Math.Round(seconds / FrameTime), 0, int.MaxValue) && !Engine.QuitRequested; i++)
+            int frames = (int)Math.Round(seconds / FrameTime);
+            for (int i = 0; i < frames && !Engine.QuitRequested; i++)
             {
                 Engine.Frame(FrameTime);
             }

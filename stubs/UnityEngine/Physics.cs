@@ -34,13 +34,6 @@ namespace UnityEngine
         internal override Vector3 Size { get { return size; } }
     }
 
-    public class SphereCollider : Collider
-    {
-        public float radius = 0.5f;
-
-        internal override Vector3 Size { get { return Vector3.one * (radius * 2f); } }
-    }
-
     public class CapsuleCollider : Collider
     {
         public float height = 2f;

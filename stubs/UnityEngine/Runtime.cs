@@ -101,12 +101,6 @@ namespace UnityEngine
             return parameters.TryGetValue(id, out value) && value is bool && (bool)value;
         }
 
-        public float GetFloat(int id)
-        {
-            object value;
-            return parameters.TryGetValue(id, out value) && value is float ? (float)value : 0f;
-        }
-
         /// <summary>
         /// Not Unity's API: stands for a looping clip's animation event. While the bool parameter is
         /// true, the named method is called on this object every interval (scaled seconds).
