@@ -3,7 +3,7 @@ using Host;
 using Xunit;
 
 /// <summary>
-/// The combat loop (J9 to J12 of JOBS.md), the retry and the physics step, played through the host.
+/// The combat loop (J9 to J12 of JOBS.md) and the retry, played through the host.
 /// </summary>
 public class CombatTests : HostTest
 {
@@ -22,7 +22,7 @@ public class CombatTests : HostTest
 
         Do("wait 0.3");
         Assert.Contains("health=50 ", Shows("Enemy (1)"));
-        Assert.Contains("timeScale 1,", Scene());
+        Assert.EndsWith("timeScale 1, fixedDeltaTime 0.02", Scene());
         Assert.Contains("camera=on", Shows("MainCamera"));
         Assert.Contains("camera=on", Shows("FpsCamera"));
         Assert.Contains("inactive", Shows("BulletActionCamera"));
@@ -32,18 +32,8 @@ public class CombatTests : HostTest
         Assert.Contains("inactive", Shows("Enemy (1)"));
         Assert.Contains("Ragdoll_Enemy(Clone) pos=(0, -2, 30)", Game.Run("show"));
         Assert.Contains("text=\"0/1\"", Shows("Txt_CurEnemies"));
-        Assert.Contains("timeScale 1,", Scene());
+        Assert.EndsWith("timeScale 1, fixedDeltaTime 0.02", Scene());
         Assert.Contains("canvas=on", Shows("Canvas_GamePlay"));
-    }
-
-    [Fact]
-    public void J9_ShotsLeaveThePhysicsStepAsItWas()
-    {
-        StartLevel(1, 1);
-        Do("click Btn_Fire", "wait 0.3");
-        Assert.Contains("timeScale 1, fixedDeltaTime 0.02\n", Scene() + "\n");
-        Do("click Btn_Fire", "wait 0.3");
-        Assert.Contains("timeScale 1, fixedDeltaTime 0.02\n", Scene() + "\n");
     }
 
     [Fact]

@@ -370,7 +370,6 @@ public class ComponentTests : EngineTest
         HashIds ids = new GameObject("GameController").AddComponent<HashIds>();
 
         Assert.Equal(Animator.StringToHash("Shooting"), ids.BoolShooting);
-        Assert.Equal(Animator.StringToHash("Shooting"), Animator.StringToHash("Shooting"));
         Assert.NotEqual(ids.BoolShooting, ids.BoolCrouching);
         Assert.NotEqual(0, ids.FltSpeed);
     }

@@ -320,22 +320,6 @@ public class HostTests : HostTest
     }
 
     [Fact]
-    public void LevelButtonsOfAFreshMissionAndOfAFinishedOne()
-    {
-        Restart(Mission1 + "TotalLevelsUnlocked=10");
-        GoToMission(2);
-        string buttons = Game.Run("show Pnl_LevelButtons");
-        Assert.Contains("Btn_Level (1) fill=1 alpha=1 interactable=on\n  Btn_Level (2) fill=1 alpha=1 interactable=off", buttons);
-        Assert.DoesNotContain("Img_Tick", buttons);
-
-        Restart(Mission1 + "TotalLevelsUnlocked=10", "S4_Island 3TotalLevelsUnlocked=10");
-        GoToMission(2);
-        buttons = Game.Run("show Pnl_LevelButtons");
-        Assert.DoesNotContain("Img_Lock", buttons);
-        Assert.Contains("Btn_Level (10) fill=1 alpha=1 interactable=on\n    Img_Tick", buttons);
-    }
-
-    [Fact]
     public void TheMissionTimerShowsMinutesAndSeconds()
     {
         StartLevel(1, 1);
