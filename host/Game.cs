@@ -188,6 +188,7 @@ namespace Host
         static void Show(string name)
         {
             Scene scene = SceneManager.GetActiveScene();
+            Transform named = name.Length == 0 ? null : Find<Transform>(name, true);
             StringBuilder text = new StringBuilder();
             text.AppendFormat("scene {0} ({1}), timeScale {2}, fixedDeltaTime {3}\n", scene.name, scene.buildIndex, F(Time.timeScale), F(Time.fixedDeltaTime));
             if (name.Length == 0)
@@ -200,9 +201,9 @@ namespace Host
                     }
                 }
             }
-            else if (Find<Transform>(name, true))
+            else if (named)
             {
-                Describe(Find<Transform>(name, true), 0, text);
+                Describe(named, 0, text);
             }
             else
             {
