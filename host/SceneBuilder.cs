@@ -280,6 +280,46 @@ namespace Host
                 BuildLevel(i, levels);
             }
             controller.GetComponent<ScManager>().Levels = levels;
+            BuildBounds();
+        }
+
+        /// <summary>
+        /// The ground under the ten levels, and the boundary around them and around the square
+        /// that wandering enemies pick their targets in. A bullet's ray reaches 10 and passes over
+        /// a collider that it starts in, while a fast bullet moves farther than that in one physics
+        /// step; so each wall and the ceiling is a stack of slabs 7 apart and 112 deep, each slab
+        /// reaching across the world, which no bullet steps through.
+        /// </summary>
+        static void BuildBounds()
+        {
+            GameObject ground = Box("Ground", null, new Vector3(-220f, -10f, -220f), new Vector3(2020f, 0f, 220f));
+            ground.tag = Tags.Ground;
+            ground.layer = LayerMask.NameToLayer(Layers.Ground);
+            Transform bounds = Make("Boundary", null).transform;
+            for (float d = 0f; d < 112f; d += 7f)
+            {
+                Slab("Wall", bounds, Vector3.right, -221f - d);
+                Slab("Wall", bounds, Vector3.right, 2020f + d);
+                Slab("Wall", bounds, Vector3.forward, -221f - d);
+                Slab("Wall", bounds, Vector3.forward, 220f + d);
+                Slab("Ceiling", bounds, Vector3.up, 100f + d);
+            }
+        }
+
+        /// <summary>
+        /// A slab 1 thick along the axis, from the given coordinate on.
+        /// </summary>
+        static void Slab(string name, Transform parent, Vector3 axis, float from)
+        {
+            Vector3 far = (Vector3.one - axis) * 10000f;
+            Box(name, parent, axis * from - far, axis * (from + 1f) + far).layer = LayerMask.NameToLayer(Layers.Boundry);
+        }
+
+        static GameObject Box(string name, Transform parent, Vector3 min, Vector3 max)
+        {
+            GameObject box = Make(name, parent, (min + max) * 0.5f, typeof(BoxCollider));
+            box.GetComponent<BoxCollider>().size = max - min;
+            return box;
         }
 
         void BuildLevel(int id, Transform levels)
@@ -339,8 +379,9 @@ namespace Host
             eye.GetComponent<BoxCollider>().size = new Vector3(sightSize, 4f, sightSize);
             Transform spawner = Make("BulletSpawner", enemy.transform, new Vector3(0f, 1.5f, 0.8f)).transform;
             Make("MuzzleFlash", spawner).SetActive(false);
-            Make("Marker", enemy.transform, typeof(SpriteRenderer));
-            enemy.GetComponent<MapMarker>().MarkerSprites = new[] { new Sprite("MarkerCasual"), new Sprite("MarkerAlert") };
+            Sprite[] markers = { new Sprite("MarkerCasual"), new Sprite("MarkerAlert") };
+            Make("Marker", enemy.transform, typeof(SpriteRenderer)).GetComponent<SpriteRenderer>().sprite = markers[0];
+            enemy.GetComponent<MapMarker>().MarkerSprites = markers;
 
             // The looping shoot clips call EventShootBullet.
             enemy.GetComponent<Animator>().AddBoolEvent("Shooting", "EventShootBullet", 0.5f);

@@ -8,10 +8,20 @@ using Xunit;
 public class CombatTests : HostTest
 {
     [Fact]
-    public void J9_AShotFliesInSlowMotionHitsAndKillsThenTheViewComesBack()
+    public void J9_AShotFliesInSlowMotionMissesOrHitsAndKillsThenTheViewComesBack()
     {
         StartLevel(1, 1);
-        Do("click Btn_Fire");
+        Assert.Contains("sprite=MarkerCasual", Game.Run("show Enemy (1)"));
+
+        // A miss ends on the boundary.
+        Do("drag 300 0", "click Btn_Fire", "wait 2");
+        Assert.EndsWith("timeScale 1, fixedDeltaTime 0.02", Scene());
+        Assert.Contains("canvas=on", Shows("Canvas_GamePlay"));
+        Assert.Contains("rot=(0, 15, 0) camera=on", Shows("MainCamera"));
+        Assert.DoesNotContain("BulletPlayer(Clone) pos=", Game.Run("show"));
+        Assert.Contains("health=100 ", Shows("Enemy (1)"));
+
+        Do("drag -300 0", "click Btn_Fire");
         string flight = Game.Run("show");
         Assert.Contains("timeScale 0.4,", flight);
         Assert.Contains("BulletActionCamera pos=", flight);
