@@ -32,11 +32,13 @@ namespace Host
         {
             SceneBuilder builder = new SceneBuilder();
             bool isMission = scene.buildIndex >= 2;
+            // The canvas comes first, so UiManager applies the saved settings in its Awake while
+            // the player's cameras are still active, before ScManager's Awake hides the player.
+            builder.BuildCanvas(isMission);
             if (isMission)
             {
                 builder.BuildMission();
             }
-            builder.BuildCanvas(isMission);
             Make("GameBgMusic", null, typeof(AudioSource), typeof(AudioSourceHandler), typeof(GameAudioHandler)).tag = Tags.GameBgMusic;
             FacebookIntegration facebook = Make("FacebookIntegration", null, typeof(FacebookIntegration)).GetComponent<FacebookIntegration>();
             facebook.coinData = Prefs.MoneyInBank;

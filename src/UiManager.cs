@@ -416,6 +416,10 @@ public class UiManager : GenericSingleton<UiManager>
             tglRain.isOn = false;
             PlayerPrefs.SetInt("TglRain", 0);
         }
+        else
+        {
+            ResetUiToLastSettings();
+        }
     }
 
     private void SetIds()
@@ -717,8 +721,8 @@ public class UiManager : GenericSingleton<UiManager>
 
     private void ResetUiToLastSettings()
     {
-        // Restores the last applied values, which discards unapplied slider changes when the panel
-        // is closed.
+        // Restores the last applied values: at each scene start after the first launch, and when
+        // the panel is closed, which discards unapplied slider changes.
         sdrSettingsTouchPad.value = PlayerPrefs.GetFloat("SdrTouchPadSenitivityVal");
         sdrSettingsSfx.value = PlayerPrefs.GetFloat("SdrSfxVal");
         sdrSettingsMusic.value = PlayerPrefs.GetFloat("SdrMusicVal");
@@ -1329,10 +1333,13 @@ public class UiManager : GenericSingleton<UiManager>
                 break;
 
             case "Sdr_SettingColorSat":
-                colorCorrectionCurvesScripts = ScManager.Instance.ColorCorrectionCurvesScripts;
-                for (int i = 0; i < colorCorrectionCurvesScripts.Count; i++)
+                if (SceneManager.GetActiveScene().name != "S1_MainMenu" && SceneManager.GetActiveScene().name != "S2_SelectLevel")
                 {
-                    colorCorrectionCurvesScripts[i].saturation = sdrSettingsColorSat.value;
+                    colorCorrectionCurvesScripts = ScManager.Instance.ColorCorrectionCurvesScripts;
+                    for (int i = 0; i < colorCorrectionCurvesScripts.Count; i++)
+                    {
+                        colorCorrectionCurvesScripts[i].saturation = sdrSettingsColorSat.value;
+                    }
                 }
                 break;
         }

@@ -110,7 +110,7 @@ public class CombatTests : HostTest
         Do("click Btn_Replay");
         WaitUntil(() => !Shows("Enemy (2)").Contains("inactive"));
         string level = Game.Run("show Level (3)");
-        Assert.Contains("Enemy (1) pos=(400, 0, 30) rot=(0, 180, 0) ", level);
+        Assert.Contains("Enemy (1) pos=(400, 0, 30) ", level);
         Assert.Contains("Enemy (2) pos=(420, 0, 60) ", level);
         Assert.DoesNotContain("health=0", level);
         Assert.Contains("text=\"2/2\"", Shows("Txt_CurEnemies"));

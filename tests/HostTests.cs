@@ -337,9 +337,9 @@ public class HostTests : HostTest
     }
 
     [Fact]
-    public void SettingsApplySavesResetShowsDefaultsAndHideRevertsToTheSaved()
+    public void J16_ApplySavesResetShowsDefaultsHideRevertsAndTheNextSceneTakesTheSaved()
     {
-        Do("wait 3", "click Btn_Settings", "slide Sdr_SettingSfx 0.4", "toggle Tgl_SettingRain", "click Btn_ApplySettings");
+        Do("wait 3", "click Btn_Settings", "slide Sdr_SettingSfx 0.4", "toggle Tgl_SettingRain", "slide Sdr_SettingTouchPad 0.15", "slide Sdr_SettingVignette 0.2", "slide Sdr_SettingColorSat 1.4", "click Btn_ApplySettings");
         Assert.Contains("inactive", Shows("Pnl_Settings"));
         Assert.Equal(0.4f, PlayerPrefs.GetFloat(Prefs.SdrSfxVal));
         Assert.Equal(1, PlayerPrefs.GetInt(Prefs.TglRain));
@@ -353,6 +353,17 @@ public class HostTests : HostTest
         Assert.Contains("isOn=off", Shows("Tgl_SettingRain"));
         Assert.Equal(0.4f, PlayerPrefs.GetFloat(Prefs.SdrSfxVal));
         Assert.Equal(1, PlayerPrefs.GetInt(Prefs.TglRain));
+
+        StartLevel(1, 1);
+        Do("drag 100 0");
+        Assert.Contains("rot=(0, 15, 0)", Shows("Player"));
+        Assert.Contains("alpha=0.2", Shows("RImg_Vignette"));
+        Assert.Contains("saturation=1.4", Shows("MainCamera"));
+        Assert.Contains("volume=0.4 ", Shows("Canvas_GamePlay"));
+        Assert.Contains("volume=0.2 ", Shows("GameBgMusic"));
+        Do("click Btn_Pause", "click Btn_Settings");
+        Assert.Contains("value=0.15", Shows("Sdr_SettingTouchPad"));
+        Assert.Contains("isOn=on", Shows("Tgl_SettingRain"));
     }
 
     [Fact]
