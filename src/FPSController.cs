@@ -1,9 +1,9 @@
 using UnityEngine;
 
 /// <summary>
-/// Turns the player from touch-pad drags. The yaw turns the player about up from the rotation it had
-/// when it was enabled at the level start, and the pitch tilts the camera holder (the first child).
-/// Both stay within the level's limits, which ScManager copies in: X for yaw, Y for pitch.
+/// Turns the player from touch-pad drags. The yaw turns the player about up from the rotation that
+/// the level start gave it, and the pitch tilts the camera holder (the first child). Both stay
+/// within the level's limits, which ScManager copies in: X for yaw, Y for pitch.
 /// </summary>
 public class FPSController : MonoBehaviour
 {
@@ -22,6 +22,8 @@ public class FPSController : MonoBehaviour
     float rotationX;
     float rotationY;
     float aimMult = 1f;
+    Quaternion aimRotation;
+    Quaternion aimHolderRotation;
 
     void Awake()
     {
@@ -42,12 +44,21 @@ public class FPSController : MonoBehaviour
 
     public void Aim(Vector2 delta)
     {
+        // A pose set from outside since the last aim, as a level start or replay sets it while
+        // the player stays active, becomes the new base.
+        if (!mTransform.rotation.Equals(aimRotation) || !CameraHolder.localRotation.Equals(aimHolderRotation))
+        {
+            OnEnable();
+        }
+
         rotationX = Mathf.Clamp(rotationX + delta.x * aimMult, minimumX, maximumX);
         rotationY = Mathf.Clamp(rotationY + delta.y * aimMult, minimumY, maximumY);
 
         mTransform.rotation = startRotation * Quaternion.Euler(0f, rotationX, 0f);
         // A drag upwards looks up, which is a negative turn about the holder's x axis.
         CameraHolder.localRotation = Quaternion.Euler(-rotationY, 0f, 0f);
+        aimRotation = mTransform.rotation;
+        aimHolderRotation = CameraHolder.localRotation;
     }
 
     /// <summary>

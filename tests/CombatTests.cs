@@ -97,7 +97,7 @@ public class CombatTests : HostTest
     }
 
     [Fact]
-    public void J15_ReplayBringsTheEnemiesBackAliveAtTheirSpots()
+    public void J15_ReplayBringsTheEnemiesBackAliveAtTheirSpotsAndTheAimToTheLevelsSpot()
     {
         Restart("S3_JungleBase 2TotalLevelsUnlocked=2");
         StartLevel(1, 3);
@@ -114,5 +114,14 @@ public class CombatTests : HostTest
         Assert.Contains("Enemy (2) pos=(420, 0, 60) ", level);
         Assert.DoesNotContain("health=0", level);
         Assert.Contains("text=\"2/2\"", Shows("Txt_CurEnemies"));
+
+        // A replay while the player stays active starts the aim from the level's spot too.
+        Do("wait 3", "drag 300 100", "click Btn_Pause", "click Btn_Replay", "wait 5");
+        Assert.Contains("rot=(0, 0, 0)", Shows("Player"));
+        Assert.Contains("rot=(0, 0, 0)", Shows("CameraHolder"));
+        Do("drag 20 0");
+        Assert.Contains("rot=(0, 1, 0)", Shows("Player"));
+        Do("drag 2000 0");
+        Assert.Contains("rot=(0, 30, 0)", Shows("Player"));
     }
 }
