@@ -30,6 +30,10 @@ public class EnemyAi : MonoBehaviour
 
     private Vector3 startPos;
     private Quaternion startRot;
+    private EnemyTypes startType;
+    private Transform startRoute;
+    private Transform startCoverPointsHolder;
+    private bool startCanCover;
 
     private Transform player;
     public Transform Route;
@@ -132,9 +136,9 @@ public class EnemyAi : MonoBehaviour
 
         SelectAnimation(0);
 
-        // Only the world height of the eye is kept; PlayerInSightAction adds it to the enemy
+        // The eye's height above the enemy is kept; PlayerInSightAction adds it to the enemy
         // position as an offset when it casts its line-of-sight ray.
-        eyeSightPosY = this.EyeSight.transform.position.y;
+        eyeSightPosY = this.EyeSight.transform.position.y - mTransform.position.y;
     }
 
     // gets all the necessary objects
@@ -147,6 +151,10 @@ public class EnemyAi : MonoBehaviour
             mTransform = transform;
             startPos = mTransform.position;
             startRot = mTransform.rotation;
+            startType = EnumEnemyType;
+            startRoute = Route;
+            startCoverPointsHolder = CoverPointsHolder;
+            startCanCover = CanCover;
         }
 
         if (mRigidbody == null && GetComponent<Rigidbody>())
@@ -425,9 +433,8 @@ public class EnemyAi : MonoBehaviour
         }
         else if (EnumEnemyState == EnemyStates.Alert)
         {
-            // Picks a cover point every frame while on alert; with RandomCoverPoint the choice can
-            // change each frame.
-            LookForCoverPositions();
+            // Picks a cover point each time the think timer runs out, as a Stationary enemy does.
+            SelectRandomTargetPos();
             PlayerInSightAction();
 
             RotateCharacter();
@@ -500,6 +507,8 @@ public class EnemyAi : MonoBehaviour
     private void ChangeEnemyType(EnemyTypes enemyType)
     {
         EnumEnemyType = enemyType;
+        // Shooting waits on the think timer, which a route-following enemy never started.
+        timerThink = Random.Range(TimeThink.x, TimeThink.y);
     }
 
     private void ChangeEnemyAnimation()
@@ -599,6 +608,7 @@ public class EnemyAi : MonoBehaviour
                     if (coverPositions.Length > 0)
                     {
                         LookForCoverPositions();
+                        targetPosition = selectedCoverPosition;
                         timerThink = Random.Range(TimeThink.x, TimeThink.y);
                     }
                     else
@@ -627,11 +637,15 @@ public class EnemyAi : MonoBehaviour
                 if (!isGrounded)
                 {
                     // Gravity builds fall velocity by 90 times GravityMult per second while off
-                    // the ground; nothing shown sets it back to zero on landing.
+                    // the ground; landing sets it back to zero.
                     fallvelocity -= 90 * GravityMult * Time.deltaTime;
 
                     moveDirection.y = fallvelocity;
                     Move(moveDirection * ForwardMoveSpeed * Time.deltaTime);
+                }
+                else
+                {
+                    fallvelocity = 0f;
                 }
             }
 
@@ -642,7 +656,7 @@ public class EnemyAi : MonoBehaviour
             Quaternion rotation = Quaternion.LookRotation((targetPosition - mTransform.position).normalized);
             // Lerps towards the target by deltaTime*5 of the remaining angle each frame, a
             // smoothed turn rather than a snap.
-            mRigidbody.rotation = Quaternion.Lerp(mTransform.rotation, rotation, Time.deltaTime * 5.0f);
+            mTransform.rotation = Quaternion.Lerp(mTransform.rotation, rotation, Time.deltaTime * 5.0f);
         }
     }
 
@@ -1063,15 +1077,34 @@ public class EnemyAi : MonoBehaviour
     }
 
     /// <summary>
-    /// Restores the pose captured in StartGetObjects and returns to Casual; requires a Rigidbody
-    /// and a DamageHandler on the same object.
+    /// Restores the pose, type, route and cover captured in StartGetObjects, clears the timers and
+    /// poses of the last attempt and returns to Casual; requires a DamageHandler on the same object.
     /// </summary>
     public void FncResetEnemy()
     {
         mTransform.position = startPos;
         mTransform.rotation = startRot;
-        mRigidbody.velocity = new Vector3(0, 0, 0);
-        mRigidbody.angularVelocity = new Vector3(0, 0, 0);
+        if (mRigidbody)
+        {
+            mRigidbody.velocity = new Vector3(0, 0, 0);
+            mRigidbody.angularVelocity = new Vector3(0, 0, 0);
+        }
+
+        EnumEnemyType = startType;
+        Route = startRoute;
+        CoverPointsHolder = startCoverPointsHolder;
+        CanCover = startCanCover;
+        isInCover = false;
+        isRotatingAllowed = true;
+        timerThink = 0;
+        timerPathPointDelay = 0;
+        timerChangeShootAnimDelay = 0;
+        if (mAnimator)
+        {
+            StopAllAnimations();
+        }
+        // Start heads for the route's starting point again and stands idle.
+        Start();
 
         FncPlayerOutOfSight();
         GetComponent<DamageHandler>().FncRevive();

@@ -33,7 +33,7 @@ public class HashIds : MonoBehaviour
         // State hashes use the full "Layer.State" path, and parameter hashes below use the bare
         // name. Both must match the controller exactly.
         StateDying = Animator.StringToHash("Base Layer.Dying");
-        SateLocomotion = Animator.StringToHash("Base Layer.Locomotioin");
+        SateLocomotion = Animator.StringToHash("Base Layer.Locomotion");
         StateShout = Animator.StringToHash("Shouting.Shout");
 
         StateIdle = Animator.StringToHash("Base Layer.Idle");

@@ -1,5 +1,6 @@
 using System.IO;
 using Host;
+using UnityEngine;
 using Xunit;
 
 /// <summary>
@@ -65,13 +66,38 @@ public class CombatTests : HostTest
     [Fact]
     public void J11_AnEnemyThatSeesThePlayerTurnsAlertAndShoots()
     {
-        Restart("S3_JungleBase 2TotalLevelsUnlocked=1");
-        StartLevel(1, 2);
+        Restart("S3_JungleBase 2TotalLevelsUnlocked=2");
+        GoToMission(1);
+        // This enemy moves with a CharacterController instead of a Rigidbody.
+        GameObject enemy = Game.Find<LevelHandler>("Level (2)", true).Enemy.GetChild(0).gameObject;
+        Object.Destroy(enemy.GetComponent<Rigidbody>());
+        enemy.AddComponent<CharacterController>();
+        Do("wait 0.02", "click Btn_Level (2)", "wait 5");
         string level = Game.Run("show Level (2)");
         Assert.Contains("Enemy (1) pos=(200, 0, 30) rot=(0, 180, 0) audio=on volume=1 played=EnemyShotSound health=100 type=Stationary state=Alert", level);
         Assert.Contains("sprite=MarkerAlert", level);
         Assert.Contains("MuzzleFlash", level);
         Assert.Contains("played=PlayerHurtSound", Shows("Player"));
+
+        // A walking enemy alerted by a shot stops where it sees the player and shoots too.
+        Restart();
+        StartLevel(1, 3);
+        Do("click Btn_Fire", "wait 6");
+        Assert.Contains("played=EnemyShotSound health=100 type=Stationary state=Alert", Shows("Enemy (2)"));
+
+        // Once the first enemy is shot, the other takes cover at a random point of its own.
+        Restart("S3_JungleBase 2TotalLevelsUnlocked=6");
+        StartLevel(1, 7);
+        Do("click Btn_Fire", "wait 1", "click Btn_Fire", "wait 21");
+        Vector3 at = PosOf(Game.Run("show Level (7)"), "Enemy (2)");
+        Assert.True((at - new Vector3(1225f, 0f, 50f)).magnitude < 2f || (at - new Vector3(1215f, 0f, 55f)).magnitude < 2f, at.ToString());
+
+        // A walking enemy runs to the cover point it drew and stays.
+        Restart("S3_JungleBase 2TotalLevelsUnlocked=6");
+        GoToMission(1);
+        Game.Find<LevelHandler>("Level (6)", true).Enemy.GetChild(1).GetComponent<EnemyAi>().EnumTakingCoverMethod = EnemyAi.TakingCoverMethods.RandomCoverPoint;
+        Do("click Btn_Level (6)", "wait 5", "click Btn_Fire", "wait 1", "click Btn_Fire", "wait 10");
+        Assert.Contains("type=Stationary state=Alert", Game.Run("show Level (6)").Split("Enemy (2)")[1]);
     }
 
     [Fact]
@@ -103,6 +129,8 @@ public class CombatTests : HostTest
         StartLevel(1, 3);
         Do("wait 2");
         Assert.DoesNotContain("pos=(420, 0, 60)", Shows("Enemy (2)"));
+        Do("click Btn_Fire", "wait 1");
+        Assert.Contains("type=Stationary state=Alert", Shows("Enemy (2)"));
 
         // O, the debug key, kills every object with a DamageHandler, the walking enemy among them.
         Do("key O", "wait 3.5");
@@ -112,6 +140,7 @@ public class CombatTests : HostTest
         string level = Game.Run("show Level (3)");
         Assert.Contains("Enemy (1) pos=(400, 0, 30) ", level);
         Assert.Contains("Enemy (2) pos=(420, 0, 60) ", level);
+        Assert.Contains("type=Patrol state=Casual", level);
         Assert.DoesNotContain("health=0", level);
         Assert.Contains("text=\"2/2\"", Shows("Txt_CurEnemies"));
 

@@ -372,6 +372,7 @@ public class ComponentTests : EngineTest
         Assert.Equal(Animator.StringToHash("Shooting"), ids.BoolShooting);
         Assert.NotEqual(ids.BoolShooting, ids.BoolCrouching);
         Assert.NotEqual(0, ids.FltSpeed);
+        Assert.Equal(Animator.StringToHash("Base Layer.Locomotion"), ids.SateLocomotion);
     }
 
     [Fact]

@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.IO;
 using System.Text;
 using Host;
@@ -55,6 +56,15 @@ public abstract class HostTest : EngineTest
     protected static string Shows(string name)
     {
         return Game.Run("show " + name).Split('\n')[1];
+    }
+
+    /// <summary>
+    /// The position that `show` printed for NAME.
+    /// </summary>
+    protected static Vector3 PosOf(string shown, string name)
+    {
+        string[] xyz = shown.Split(name + " pos=(")[1].Split(')')[0].Split(", ");
+        return new Vector3(float.Parse(xyz[0], CultureInfo.InvariantCulture), float.Parse(xyz[1], CultureInfo.InvariantCulture), float.Parse(xyz[2], CultureInfo.InvariantCulture));
     }
 
     protected static string Scene()
