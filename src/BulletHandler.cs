@@ -80,11 +80,11 @@ public class BulletHandler : MonoBehaviour
 
             if (bulCamPos == 0)
             {
-                bulletActionCamera.position = -mTransform.right * ActionCameraDist;
+                bulletActionCamera.position = mTransform.position - mTransform.right * ActionCameraDist;
             }
             else
             {
-                bulletActionCamera.position = mTransform.right * ActionCameraDist;
+                bulletActionCamera.position = mTransform.position + mTransform.right * ActionCameraDist;
             }
 
             bulletActionCameraHandlerScript.FncTargetBullet(mTransform);
@@ -121,6 +121,8 @@ public class BulletHandler : MonoBehaviour
 
                 if (BlastEffect)
                 {
+                    // Unparented, so the effect stays at the hit after the bullet is put away.
+                    BlastEffect.transform.parent = null;
                     BlastEffect.transform.position = forwardHit.point;
                     BlastEffect.SetActive(true);
                 }
@@ -133,12 +135,17 @@ public class BulletHandler : MonoBehaviour
 
                 if (BlastEffect)
                 {
+                    BlastEffect.transform.parent = null;
                     BlastEffect.transform.position = forwardHit.point;
                     BlastEffect.SetActive(true);
                 }
             }
 
-            BulletReset();
+            // After a blast the reset waits for the next firing, which hides the effect.
+            if (!isBlasted)
+            {
+                BulletReset();
+            }
             gameObject.SetActive(false);
         }
     }

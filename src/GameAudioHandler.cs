@@ -24,10 +24,11 @@ public class GameAudioHandler : MonoBehaviour
     {
         GameAudioHandler[] gameAudioArr = FindObjectsOfType<GameAudioHandler>();
 
-        // After a scene load, a second handler can exist. One copy is destroyed here.
+        // After a scene load, a second handler can exist. The older copy is destroyed here, so the
+        // one whose volume is set below is the one that stays.
         if (gameAudioArr.Length > 1)
         {
-            Destroy(gameAudioArr[1].gameObject);
+            Destroy((gameAudioArr[0] == this ? gameAudioArr[1] : gameAudioArr[0]).gameObject);
         }
 
         if (SceneManager.GetActiveScene().name == "S1_MainMenu" || SceneManager.GetActiveScene().name == "S2_SelectLevel")

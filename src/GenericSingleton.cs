@@ -30,7 +30,7 @@ public class GenericSingleton<T> : MonoBehaviour where T : Component
     {
         if (instance == null)
             instance = this as T;
-        else
+        else if (instance != this)
             Destroy(gameObject);
     }
 }

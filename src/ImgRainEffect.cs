@@ -157,6 +157,7 @@ public class ImgRainEffect : MonoBehaviour
 		// The scroll offset goes back to zero; the texture keeps its size.
 		rImgRain.uvRect = new Rect(new Vector2(0, 0), new Vector2(rImgRain.uvRect.width, rImgRain.uvRect.height));
 		rImgRain.enabled = false;
+		mAudioSource.Stop();
 	}
 
 	/// <summary>

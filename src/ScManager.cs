@@ -162,8 +162,8 @@ public class ScManager : GenericSingleton<ScManager>
     void GetAllAudioSources()
     {
         AudioSource[] tAudioSource = FindObjectsOfType<AudioSource>();
-        // The cache is added to only when the scene holds more sources than are cached. It is
-        // never cleared, so a destroyed source stays in the list as a destroyed object.
+        // The cache is refilled from the scene on every read, so it holds each live source once.
+        allAudioSources.Clear();
         if (allAudioSources.Count < tAudioSource.Length)
         {
             for (int i = 0; i < tAudioSource.Length; i++)
@@ -297,7 +297,7 @@ public class ScManager : GenericSingleton<ScManager>
 
         // The first child's rotation is reset so look pitch from the last mission does not add to
         // the spawn rotation.
-        Player.transform.GetChild(0).transform.rotation = Quaternion.identity;
+        Player.transform.GetChild(0).transform.localRotation = Quaternion.identity;
         Player.transform.position = tPlayerPos.position;
         Player.transform.rotation = tPlayerPos.rotation;
         print(Player.transform.rotation.eulerAngles + " | " + tPlayerPos.rotation.eulerAngles);
@@ -324,6 +324,7 @@ public class ScManager : GenericSingleton<ScManager>
         // Enemies are reset again here, with their AI too, because a retry calls FncStartLevel
         // without FncSelectLevel.
         enemiesRemaining = totalEnemyCount = tSelectedEnemyHolder.childCount;
+        enemyHeadShot = 0;
         for (int i = 0; i < enemiesRemaining; i++)
         {
             tSelectedEnemyHolder.GetChild(i).GetComponent<DamageHandler>().FncRevive();

@@ -2,9 +2,10 @@ using UnityEngine;
 using UnityEngine.UI;
 
 /// <summary>
-/// Fades the Image from its starting color toward FinalColor and deactivates the object once alpha
-/// reaches MinFadeToClearColor or less. Lerp only approaches the target, so the threshold ends the
-/// fade; at FadeSpeed 2 and 60 fps, each frame closes about 3% of the remaining gap.
+/// Fades the Image from its starting color toward FinalColor and hides or destroys the object, as
+/// DestroyMethod says, once alpha reaches MinFadeToClearColor or less. Lerp only approaches the
+/// target, so the threshold ends the fade; at FadeSpeed 2 and 60 fps, each frame closes about 3% of
+/// the remaining gap.
 /// </summary>
 public class UiFader : MonoBehaviour
 {
@@ -53,7 +54,10 @@ public class UiFader : MonoBehaviour
         if (img.color.a <= MinFadeToClearColor)
         {
             img.color = Color.clear;
-            img.gameObject.SetActive(false);
+            if (DestroyMethod == DestroyMethods.Destroy)
+                Destroy(img.gameObject);
+            else
+                img.gameObject.SetActive(false);
         }
 
         FadeOut();

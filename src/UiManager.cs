@@ -1324,7 +1324,10 @@ public class UiManager : GenericSingleton<UiManager>
 
             case "Sdr_SettingMusic":
                 GenericSingleton<AudioManager>.Instance.MusicVolume = sdrSettingsMusic.value;
-                gameAudioSource.volume = sdrSettingsMusic.value;
+                if (gameAudioSource)
+                {
+                    gameAudioSource.volume = sdrSettingsMusic.value;
+                }
                 break;
 
             case "Sdr_SettingVignette":

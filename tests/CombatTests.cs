@@ -25,7 +25,8 @@ public class CombatTests : HostTest
         Do("drag -300 0", "click Btn_Fire");
         string flight = Game.Run("show");
         Assert.Contains("timeScale 0.4,", flight);
-        Assert.Contains("BulletActionCamera pos=", flight);
+        // The action camera starts beside the bullet, at its height, and rises behind it.
+        Assert.True(PosOf(flight, "BulletActionCamera").y > 1.6f);
         Assert.Contains("camera=off", Shows("MainCamera"));
         Assert.Contains("canvas=off", Shows("Canvas_GamePlay"));
         Assert.Contains("BulletPlayer(Clone) pos=(0, 1.6, ", flight);
@@ -33,6 +34,7 @@ public class CombatTests : HostTest
 
         Do("wait 0.3");
         Assert.Contains("health=50 ", Shows("Enemy (1)"));
+        Assert.Contains("BlastEffect pos=(0, 1.6, 29.5)", Game.Run("show"));
         Assert.EndsWith("timeScale 1, fixedDeltaTime 0.02", Scene());
         Assert.Contains("camera=on", Shows("MainCamera"));
         Assert.Contains("camera=on", Shows("FpsCamera"));

@@ -401,6 +401,20 @@ public class ComponentTests : EngineTest
         Run(0.02f);
         Assert.Same(first, TimerManager.Instance);
         Assert.False(second);
+
+        // Read while its scene loads, before its Awake: the found one stays.
+        Engine.Reset();
+        TimerManager found = null;
+        Engine.BuildScenes = new[] { Scenes.MainMenu };
+        SceneManager.sceneLoaded += (scene, mode) =>
+        {
+            new GameObject("Timer").AddComponent<TimerManager>();
+            found = TimerManager.Instance;
+        };
+        Engine.LoadNow(0);
+        Run(0.02f);
+        Assert.True(found);
+        Assert.Same(found, TimerManager.Instance);
     }
 
     [Fact]

@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using Host;
 using UnityEngine;
 using Xunit;
@@ -203,7 +204,9 @@ public class HostTests : HostTest
     [Fact]
     public void J16_SettingsSlidersActAtOnce()
     {
-        StartLevel(1, 1);
+        // Moved first on the level map, where fewer audio sources are active.
+        GoToMission(1);
+        Do("click Btn_Settings", "slide Sdr_SettingSfx 0.5", "click Btn_HidePnlSettings", "click Btn_Level (1)", "wait 5");
         Do("click Btn_Pause", "click Btn_Settings", "slide Sdr_SettingSfx 0.4", "slide Sdr_SettingMusic 0.3", "slide Sdr_SettingVignette 0.8", "slide Sdr_SettingColorSat 1.5");
 
         Assert.Contains("volume=0.4 ", Shows("Canvas_GamePlay"));
@@ -212,6 +215,8 @@ public class HostTests : HostTest
         Assert.Contains("alpha=0.8", Shows("RImg_Vignette"));
         Assert.Contains("saturation=1.5", Shows("MainCamera"));
         Assert.Equal(1f, PlayerPrefs.GetFloat(Prefs.SdrSfxVal));
+        List<AudioSource> sources = ScManager.Instance.SfxAudioSources;
+        Assert.Equal(sources.Count, new HashSet<AudioSource>(sources).Count);
     }
 
     [Fact]
@@ -226,6 +231,11 @@ public class HostTests : HostTest
         Assert.DoesNotContain("image=off", rain);
         Assert.DoesNotContain("alpha=0 ", rain);
         Assert.Contains(", 1, 1) audio=on volume=1 playing played=ThunderSound", rain);
+
+        Do("click Btn_Pause", "click Btn_Settings", "toggle Tgl_SettingRain", "click Btn_ApplySettings", "click Btn_Resume");
+        rain = Shows("Img_Rain");
+        Assert.Contains("image=off", rain);
+        Assert.DoesNotContain(" playing", rain);
     }
 
     [Fact]
@@ -300,6 +310,11 @@ public class HostTests : HostTest
 
         PassLevel();
         Assert.Equal(300, PlayerPrefs.GetInt(Prefs.MoneyInBank));
+
+        // A replay starts the head-shot count over.
+        Do("click Btn_Replay", "wait 5");
+        PassLevel();
+        Assert.Equal(500, PlayerPrefs.GetInt(Prefs.MoneyInBank));
     }
 
     [Fact]
